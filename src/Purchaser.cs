@@ -78,8 +78,7 @@ public class Purchaser : MonoBehaviour
             PlayerPrefs.SetInt("Buy6000Coins", 1);
             whiteGlods[0].GetComponent<Button>().interactable = false;
             locks[0].SetActive(true);
-            CoinManager.coin += 6000;
-            CoinManager.UpCoin();
+            CoinManager.Coins += 6000;
             //获取当前时间
             string buyDate = System.DateTime.Now.Year + "|" + System.DateTime.Now.Month + "|" + System.DateTime.Now.Day;
             //记录时间
@@ -99,8 +98,7 @@ public class Purchaser : MonoBehaviour
             PlayerPrefs.SetInt("Buy10000Coins", 1);
             whiteGlods[1].GetComponent<Button>().interactable = false;
             locks[1].SetActive(true);
-            CoinManager.coin += 10000;
-            CoinManager.UpCoin();
+            CoinManager.Coins += 10000;
             //获取当前时间
             string buyDate = System.DateTime.Now.Year + "|" + System.DateTime.Now.Month + "|" + System.DateTime.Now.Day;
             //记录时间

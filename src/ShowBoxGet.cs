@@ -27,7 +27,7 @@ public class ShowBoxGet : MonoBehaviour {
         _image.overrideSprite = sprites[(int)type];
         _num.text = string.Empty + num;
         _myCoinData = new coinData();
-        _myCoinData._coinType = (type == RewardType.Diamond ? coinType.DIAMOND : coinType.COIN);
+        _myCoinData._coinType = (type == RewardType.zuanShi ? coinType.gen : coinType.glod);
         _myCoinData._coinNum = num;
     }
 

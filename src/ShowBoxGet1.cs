@@ -46,7 +46,7 @@ public class ShowBoxGet1 : MonoBehaviour
         if (type == type1)
         {
             coinData _coinData = new coinData();
-            _coinData._coinType = (type == RewardType.Diamond ? coinType.DIAMOND : coinType.COIN);
+            _coinData._coinType = (type == RewardType.zuanShi ? coinType.gen : coinType.glod);
             _coinData._coinNum = num ;
             _coinData._coinNum += num1;
             _myCoinData.Add(_coinData);
@@ -55,11 +55,11 @@ public class ShowBoxGet1 : MonoBehaviour
         else
         {
             coinData _coinData = new coinData();
-            _coinData._coinType = (type == RewardType.Diamond ? coinType.DIAMOND : coinType.COIN);
+            _coinData._coinType = (type == RewardType.zuanShi ? coinType.gen : coinType.glod);
             _coinData._coinNum = num;
 
             coinData _coinData1 = new coinData();
-            _coinData1._coinType = (type1 == RewardType.Diamond ? coinType.DIAMOND : coinType.COIN);
+            _coinData1._coinType = (type1 == RewardType.zuanShi ? coinType.gen : coinType.glod);
             _coinData1._coinNum = num1;
 
             _myCoinData.Add(_coinData);

@@ -1034,22 +1034,19 @@ public class UnityCallSDK : Singleton<UnityCallSDK>
                     // without a null check, so the matching ...Successed method must have stored
                     // it before this code arrives. The same holds for codes 2, 3, 4, 50 and 5.
                     Get_6000GlodsSuccess();
-                    CoinManager.coin += 6000;
-                    CoinManager.UpCoin();
+                    CoinManager.Coins += 6000;
                     break;
 
                 //10000金币
                 case "2":
                     Get_10000GlodesSuccess();
-                    CoinManager.coin += 10000;
-                    CoinManager.UpCoin();
+                    CoinManager.Coins += 10000;
                     break;
 
                 //20000金币
                 case "3":
                     Get_20000GlodsSuccess();
-                    CoinManager.coin += 20000;
-                    CoinManager.UpCoin();
+                    CoinManager.Coins += 20000;
                     break;
 
                 //九块九大礼包
@@ -1057,15 +1054,13 @@ public class UnityCallSDK : Singleton<UnityCallSDK>
                     GiftBagsSuccess();
                     // The gift pack reply credits 20000 coins, the same amount as the 20000 coin
                     // pack.
-                    CoinManager.coin += 20000;
-                    CoinManager.UpCoin();
+                    CoinManager.Coins += 20000;
                     break;
 
                 //看广告得五千金币
                 case "50":
                     LookAdvertisingSuccess();
-                    CoinManager.coin += 5000;
-                    CoinManager.UpCoin();
+                    CoinManager.Coins += 5000;
                     break;
 
                 //获取双倍金币
@@ -1084,8 +1079,7 @@ public class UnityCallSDK : Singleton<UnityCallSDK>
                 //结算界面看广告得5000金币
                 case "5":
                     LookAdvertisingSuccess();
-                    CoinManager.coin += 5000;
-                    CoinManager.UpCoin();
+                    CoinManager.Coins += 5000;
                     break;
 
                 //结算界面获取双倍金币
