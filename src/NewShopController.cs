@@ -37,7 +37,6 @@ public class NewShopController : MonoBehaviour {
         if (CoinManager.Gens >= getNum / 100 * 40)
         {
             CoinManager.Gens -= getNum / 100 * 40;
-            CoinManager.Coins += getNum;
 
             System.Collections.Generic.List<coinData> addCoins = new System.Collections.Generic.List<coinData>();
             coinData myData = new coinData();
@@ -88,7 +87,6 @@ public class NewShopController : MonoBehaviour {
         if (CoinManager.Gens >= getNum * 15)
         {
             CoinManager.Gens -= getNum * 15;
-            CoinManager.Coins += getNum;
 
             System.Collections.Generic.List<coinData> addCoins = new System.Collections.Generic.List<coinData>();
             coinData myData = new coinData();

@@ -254,7 +254,7 @@ public class ShowWhellReward : MonoBehaviour
             case 7:
                 date.icon.overrideSprite = sprites[1];
                 date.num.text = 200 + string.Empty;
-                AddNum(coinType.glod, 100);
+                AddNum(coinType.glod, 200);
                 break;
             case 8:
                 date.icon.overrideSprite = sprites[2];
