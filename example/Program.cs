@@ -65,7 +65,7 @@ public static class Program
     }
 
     /// <summary>
-    /// 点一个激活物体上的按钮；按钮关闭或不可交互时点不动
+    /// 点一个激活物体上的按钮（按钮关闭或不可交互时点不动），然后过一帧
     /// </summary>
     public static bool Click(string name)
     {
@@ -83,6 +83,7 @@ public static class Program
         {
             Debug.LogError(e);
         }
+        StandIn.Frame();
         return true;
     }
 

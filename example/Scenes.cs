@@ -283,10 +283,10 @@ public static class Scenes
         {
             LuckyDraw reel = Obj(name, panel, true, x, 0).AddComponent<LuckyDraw>();
             reel.sprites = Enumerable.Range(0, 10).Select(d => Spr("数字" + d)).ToArray();
-            // 间距200：最快每帧移动约133，检测停止位置的容差为35
-            reel.images = Enumerable.Range(0, 10).Select(i => Img("Digit" + i, reel.gameObject, "数字" + (i + 2) % 10, true, 0, (8 - i) * 200)).ToList();
+            // 间距100：最快每帧移动约67，检测停止位置的容差为35
+            reel.images = Enumerable.Range(0, 10).Select(i => Img("Digit" + i, reel.gameObject, "数字" + (i + 2) % 10, true, 0, (8 - i) * 100)).ToList();
             reel._showTransform = Obj("Show", reel.gameObject).transform;
-            reel._showNextTransf = Obj("ShowNext", reel.gameObject, true, 0, -200).transform;
+            reel._showNextTransf = Obj("ShowNext", reel.gameObject, true, 0, -100).transform;
             return reel;
         }
         lucky._q千位 = Reel("Reel1000", -300);
