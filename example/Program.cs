@@ -17,6 +17,11 @@ public static class Program
         Console.OutputEncoding = new UTF8Encoding(false);
         Console.InputEncoding = new UTF8Encoding(false);
         PlayerPrefs.Load(args.Length > 0 ? args[0] : "game.prefs");
+        // 给了随机种子时，同一脚本每次玩出同样的结果
+        if (args.Length > 1)
+        {
+            UnityEngine.Random.InitState(int.Parse(args[1]));
+        }
         Start();
         string line;
         while (!StandIn.quitRequested && (line = Console.ReadLine()) != null)
@@ -100,14 +105,17 @@ public static class Program
         }
         foreach (object target in new object[] { go }.Concat(go.GetComponents<Component>()))
         {
-            MethodInfo m = target.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
+            // 回调参数（Action）不占命令里的参数，调用时只打一行日志
+            MethodInfo m = target.GetType().GetMethods().FirstOrDefault(x => x.Name == method
+                && x.GetParameters().Count(p => p.ParameterType != typeof(Action)) == args.Length);
             if (m == null)
             {
                 continue;
             }
-            object[] values = m.GetParameters().Select((p, i) => p.ParameterType == typeof(Action)
+            int next = 0;
+            object[] values = m.GetParameters().Select(p => p.ParameterType == typeof(Action)
                 ? (object)new Action(() => Debug.Log(method + " 回调"))
-                : Convert.ChangeType(args[i], p.ParameterType)).ToArray();
+                : Convert.ChangeType(args[next++], p.ParameterType)).ToArray();
             try
             {
                 object result = m.Invoke(target, values);

@@ -15,6 +15,7 @@ public static class Scenes
     {
         SceneManager.Register("Init", Init);
         SceneManager.Register("Home", Home);
+        SceneManager.Register("Main", MainScene);
     }
 
     static void Init()
@@ -101,6 +102,48 @@ public static class Scenes
 
         Purchaser iap = Purchase();
         Btn("IAPEntry", null, () => iap.gameObject.SetActive(true));
+    }
+
+    /// <summary>
+    /// 游戏场景：关卡代码不在这里，只有这些脚本服务的部分
+    /// </summary>
+    static void MainScene()
+    {
+        PlayerControlManager pcm = Add<PlayerControlManager>("PlayerControlManager");
+        MainSendProgress hooks = Add<MainSendProgress>("MainSendProgress");
+        pcm._flyCoinEffect = FlyEffect();
+        pcm._giftController = Gift(hooks);
+        pcm._whell = Whell(hooks);
+        TopBar(hooks);
+
+        GensNotEnoughCtr gens = Add<GensNotEnoughCtr>("GensNotEnough", null, false);
+        gens.xTweenScale = Tween<XTweenScale>(gens.gameObject);
+        Btn("GensNotEnoughBox", gens.gameObject, () => { hooks.Box_1_6(); gens.gameObject.SetActive(false); gens.MainGo2Box(); });
+        Btn("GensNotEnoughClose", gens.gameObject, () => gens.gameObject.SetActive(false));
+
+        ScoreEndGame end = Add<ScoreEndGame>("PanelEnd");
+        end.go = Obj("DoubleGoldsBtn", end.gameObject, false);
+        end.GiftBags = Obj("EndGiftBags", end.gameObject, false);
+        GUIManager gui = Add<GUIManager>("GUIManger");
+        gui.shiPinGuangGao = Obj("ShiPinBtn", gui.gameObject, false);
+
+        GameObject prefabs = Obj("VehiclePrefabs", null, false);
+        VehiclesCreatePlayer vehicles = Add<VehiclesCreatePlayer>("VehiclesCreatePlayer");
+        vehicles._PlayerPref = new[] { Obj("Car", prefabs), Obj("Truck", prefabs) };
+        vehicles._PlayerPref[1].transform.rotation = Quaternion.Euler(0, 0, 90);
+        vehicles.posSpawn = new[] { Obj("Spawn0", vehicles.gameObject, true, -5, 1).transform, Obj("Spawn1", vehicles.gameObject, true, 5, 2).transform };
+
+        DirectionAddForce force = Add<DirectionAddForce>("DirectionAddForce");
+        force.PosStart = force.transform;
+        force.posEnd = Obj("ForceEnd", force.gameObject, true, 3, 4).transform;
+        force.power = 10;
+        RigidbodyContact contact = Add<RigidbodyContact>("RigidbodyContact");
+        contact.fixedJoint2DARM = new[] { Add<FixedJoint2D>("ArmJoint1", contact.gameObject), Add<FixedJoint2D>("ArmJoint2", contact.gameObject) };
+        contact.breakForceARM = 500;
+        FixSystem fix = Add<FixSystem>("FixSystem");
+        fix.renderer = new[] { Add<ParticleRenderer>("Particles1", fix.gameObject), Add<ParticleRenderer>("Particles2", fix.gameObject) };
+        MyParticleSystem particles = Add<MyParticleSystem>("MyParticleSystem");
+        particles._test = Add<ParticleSystem>("Particles", particles.gameObject);
     }
 
     /// <summary>
