@@ -28,8 +28,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object { return StandIn.Clone(original, null); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            T copy = StandIn.Clone(original, go => { go.transform.position = position; go.transform.rotation = rotation; });
-            return copy;
+            return StandIn.Clone(original, go => { go.transform.position = position; go.transform.rotation = rotation; });
         }
         public static void Destroy(Object obj, float t = 0) { StandIn.Destroy(obj, t); }
         public static T FindObjectOfType<T>() where T : Object
@@ -37,7 +36,7 @@ namespace UnityEngine
             foreach (var go in StandIn.objects)
                 if (go.activeInHierarchy)
                     foreach (var c in go.components)
-                        if (c is T && (!(c is Behaviour) || ((Behaviour)c).enabled)) return (T)(Object)c;
+                        if (c is T) return (T)(Object)c;
             return null;
         }
         public static void DontDestroyOnLoad(Object target)
@@ -146,7 +145,7 @@ namespace UnityEngine
         {
             if (!gameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
                 return null;
             }
             var co = new Coroutine { owner = this };
@@ -160,7 +159,7 @@ namespace UnityEngine
             var m = StandIn.Method(GetType(), methodName);
             return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
-        public void StopAllCoroutines() { foreach (var co in StandIn.coroutines) if (co.owner == (object)this) co.done = true; }
+        public void StopAllCoroutines() { StandIn.StopCoroutines(this); }
 
         public void Invoke(string methodName, float time) { StandIn.invokes.Add(new StandIn.Pending { owner = this, method = methodName, at = StandIn.time + time }); }
         public void CancelInvoke() { StandIn.invokes.RemoveAll(i => i.owner == (object)this); }
@@ -212,8 +211,7 @@ namespace UnityEngine
             get { return _parent == null ? localPosition : _parent.position + localPosition; }
             set { localPosition = _parent == null ? value : value - _parent.position; }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value.x, value.y, value.z); } }
-        public int childCount { get { return children.Count; } }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
         public Transform GetChild(int index) { return children[index]; }
         public void Translate(Vector3 translation) { localPosition += translation; }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
@@ -271,8 +269,8 @@ namespace UnityEngine
             foreach (var a in now) Guard(a);
             foreach (var mb in behaviours.ToList())
                 if (Live(mb) && !mb.started) { mb.started = true; Send(mb, "Start"); }
-            foreach (var mb in behaviours.ToList()) if (Live(mb) && mb.started) Send(mb, "FixedUpdate");
-            foreach (var mb in behaviours.ToList()) if (Live(mb) && mb.started) Send(mb, "Update");
+            foreach (var message in new[] { "FixedUpdate", "Update" })
+                foreach (var mb in behaviours.ToList()) if (Live(mb) && mb.started) Send(mb, message);
             foreach (var p in invokes.Where(i => i.at <= time + 1e-6).OrderBy(i => i.at).ToList())
             {
                 if (!invokes.Remove(p) || p.owner.destroyed) continue;
@@ -385,7 +383,7 @@ namespace UnityEngine
                 foreach (var mb in g.components.OfType<MonoBehaviour>().ToList())
                 {
                     if (mb.awoken && mb.enabled) Send(mb, "OnDisable");
-                    foreach (var co in coroutines) if (co.owner == (object)mb) co.done = true;
+                    StopCoroutines(mb);
                 }
         }
 
@@ -444,6 +442,11 @@ namespace UnityEngine
             if (mb == null) return;
             behaviours.Remove(mb);
             invokes.RemoveAll(i => i.owner == (object)mb);
+            StopCoroutines(mb);
+        }
+
+        internal static void StopCoroutines(MonoBehaviour mb)
+        {
             foreach (var co in coroutines) if (co.owner == (object)mb) co.done = true;
         }
 

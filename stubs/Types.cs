@@ -12,15 +12,12 @@ namespace UnityEngine
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 zero { get { return new Vector2(0, 0); } }
-        public static Vector2 up { get { return new Vector2(0, 1); } }
         public static Vector2 down { get { return new Vector2(0, -1); } }
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-        public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
         public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
         public static Vector2 operator *(float d, Vector2 a) { return a * d; }
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-        public override string ToString() { return string.Format("({0:F1}, {1:F1})", x, y); }
     }
 
     public struct Vector3
@@ -83,7 +80,6 @@ namespace UnityEngine
         /// <summary>The frame's length times timeScale.</summary>
         public static float deltaTime { get { return StandIn.delta; } }
         public static float unscaledDeltaTime { get { return StandIn.unscaledDelta; } }
-        public static float time { get { return (float)StandIn.time; } }
         public static float realtimeSinceStartup { get { return (float)StandIn.realTime; } }
         public static float timeScale { get { return StandIn.timeScale; } set { StandIn.timeScale = value; } }
     }
@@ -162,7 +158,6 @@ namespace UnityEngine
             return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue;
         }
         public static void SetString(string key, string value) { values[key] = value; }
-        public static void DeleteAll() { values.Clear(); }
         public static void Save()
         {
             if (path != null)
