@@ -42,11 +42,7 @@ public static class Scenes
         demo.btnStart = Add<Button>("DemoStartBtn", demo.gameObject);
         demo.btnRandom = Add<Button>("DemoStopBtn", demo.gameObject);
 
-        GensNotEnoughCtr gens = Add<GensNotEnoughCtr>("GensNotEnough", null, false);
-        gens.xTweenScale = Tween<XTweenScale>(gens.gameObject);
-        Btn("GensNotEnoughBox", gens.gameObject, () => { hooks.Box_1_6(); gens.gameObject.SetActive(false); gens.GoToBox(); });
-        Btn("GensNotEnoughWhell", gens.gameObject, () => { hooks.Whell_1_3_jump(); gens.gameObject.SetActive(false); gens.GoToWhell(); });
-        Btn("GensNotEnoughClose", gens.gameObject, () => gens.gameObject.SetActive(false));
+        GensNotEnoughCtr gens = GensNotEnough(hooks, true);
 
         Button luckyEntry = Add<Button>("LuckyEntry");
         MyLuckyController lucky = Lucky(luckyEntry.gameObject);
@@ -116,10 +112,7 @@ public static class Scenes
         pcm._whell = Whell(hooks);
         TopBar(hooks);
 
-        GensNotEnoughCtr gens = Add<GensNotEnoughCtr>("GensNotEnough", null, false);
-        gens.xTweenScale = Tween<XTweenScale>(gens.gameObject);
-        Btn("GensNotEnoughBox", gens.gameObject, () => { hooks.Box_1_6(); gens.gameObject.SetActive(false); gens.MainGo2Box(); });
-        Btn("GensNotEnoughClose", gens.gameObject, () => gens.gameObject.SetActive(false));
+        GensNotEnough(hooks, false);
 
         ScoreEndGame end = Add<ScoreEndGame>("PanelEnd");
         end.go = Obj("DoubleGoldsBtn", end.gameObject, false);
@@ -144,6 +137,28 @@ public static class Scenes
         fix.renderer = new[] { Add<ParticleRenderer>("Particles1", fix.gameObject), Add<ParticleRenderer>("Particles2", fix.gameObject) };
         MyParticleSystem particles = Add<MyParticleSystem>("MyParticleSystem");
         particles._test = Add<ParticleSystem>("Particles", particles.gameObject);
+    }
+
+    /// <summary>
+    /// 钻石不足弹窗：去宝箱（主界面或游戏场景的），主界面还可以去转盘
+    /// </summary>
+    static GensNotEnoughCtr GensNotEnough(MainSendProgress hooks, bool home)
+    {
+        GensNotEnoughCtr gens = Add<GensNotEnoughCtr>("GensNotEnough", null, false);
+        gens.xTweenScale = Tween<XTweenScale>(gens.gameObject);
+        Btn("GensNotEnoughBox", gens.gameObject, () =>
+        {
+            hooks.Box_1_6();
+            gens.gameObject.SetActive(false);
+            if (home) gens.GoToBox();
+            else gens.MainGo2Box();
+        });
+        if (home)
+        {
+            Btn("GensNotEnoughWhell", gens.gameObject, () => { hooks.Whell_1_3_jump(); gens.gameObject.SetActive(false); gens.GoToWhell(); });
+        }
+        Btn("GensNotEnoughClose", gens.gameObject, () => gens.gameObject.SetActive(false));
+        return gens;
     }
 
     /// <summary>
