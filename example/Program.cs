@@ -97,7 +97,7 @@ public static class Program
     /// </summary>
     public static object Call(string objectName, string method, params string[] args)
     {
-        GameObject go = StandIn.objects.FirstOrDefault(g => g.name == objectName && g.activeInHierarchy);
+        GameObject go = GameObject.Find(objectName);
         if (go == null)
         {
             Console.WriteLine("没有物体：" + objectName);

@@ -90,8 +90,8 @@ namespace com.xstargame.sdk
             calls.Add(code);
             if (billing.Contains(code)) { Debug.Log("SDK: 支付未完成 " + code); return; }
             if (code == "111") { Application.Quit(); return; }
-            var company = State("company");
-            if (code == "800" && company != null) com.unity3d.player.UnityPlayer.UnitySendMessage("UnityCallSDK", "GetCompanyName", company);
+            var company = code == "800" ? State("company") : null;
+            if (company != null) com.unity3d.player.UnityPlayer.UnitySendMessage("UnityCallSDK", "GetCompanyName", company);
             com.unity3d.player.UnityPlayer.UnitySendMessage("UnityCallSDK", "SDKCallU3D", code);
         }
 
