@@ -97,7 +97,8 @@ public static class Program
     /// </summary>
     public static object Call(string objectName, string method, params string[] args)
     {
-        GameObject go = GameObject.Find(objectName);
+        // 没有激活的同名物体时用第一个未激活的，像握着引用的游戏代码那样
+        GameObject go = GameObject.Find(objectName) ?? StandIn.objects.FirstOrDefault(g => g.name == objectName);
         if (go == null)
         {
             Console.WriteLine("没有物体：" + objectName);

@@ -48,9 +48,18 @@ public class StartManager : MonoBehaviour
     public IEnumerator CallFunc()
     {
         yield return new WaitForSeconds(0.5f);
-        if (_giftController.finishFirstReward != null)
+        GiftController giftController;
+        if (SceneManager.GetActiveScene().name == "Home")
         {
-            _giftController.finishFirstReward();
+            giftController = _giftController;
+        }
+        else
+        {
+            giftController = PlayerControlManager.Instance._giftController;
+        }
+        if (giftController.finishFirstReward != null)
+        {
+            giftController.finishFirstReward();
         }
     }
 }

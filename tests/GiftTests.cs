@@ -6,7 +6,7 @@ using Xunit;
 
 public class GiftTests
 {
-    static string Box(int i) { return Game.Find("Box" + i).transform.GetChild(0).GetComponent<Image>().overrideSprite.name; }
+    internal static string Box(int i) { return Game.Find("Box" + i).transform.GetChild(0).GetComponent<Image>().overrideSprite.name; }
 
     static void OpenFirstBox()
     {

@@ -26,6 +26,8 @@ public class MainTests
         Game.Click("BoxGetBtn");
         Game.Wait(3);
         Assert.Equal(gold ? num : 36 + num, gold ? CoinManager.Coins : CoinManager.Gens);
+        Assert.Contains(GiftTests.Box(1), new[] { "白银宝箱", "黄金宝箱" });
+        Assert.Equal("稀有宝箱", GiftTests.Box(2));
         Game.Click("GiftCloseBtn");
         Game.Click("QuitYes");
         Assert.True(Game.Shown("GiftPanel") && Game.Shown("WatchAdBtn"));
@@ -38,7 +40,7 @@ public class MainTests
     public void NotEnoughGemsLeadToTheBoxesOfThePlayScene()
     {
         LoadMain();
-        Game.Find("GensNotEnough").SetActive(true);
+        Program.Call("GensNotEnough", "Open");
         Game.Click("GensNotEnoughBox");
         Assert.True(Game.Shown("GiftPanel"));
         Game.Click("GiftCloseBtn");
