@@ -47,7 +47,9 @@ public class FlyCoinEffect : MonoBehaviour
 
     public void ShowFlyCoinEffect(List<coinData> date)
     {
-        // The list is kept by reference, and its _coinNum values are drained while crediting.
+        // The list is kept by reference, and its _coinNum values are drained while crediting. What a
+        // previous run has not credited yet is credited at once before its list is replaced.
+        if (_date != null) AddAll();
         _date = date;
         // Activated before StartCoroutine, which cannot start on an inactive object. CloseAll then
         // hides anything left from a previous run.
@@ -257,6 +259,7 @@ public class FlyCoinEffect : MonoBehaviour
             {
                 CoinManager.Maps += _date[i]._coinNum;
             }
+            _date[i]._coinNum = 0;
         }
     }
 

@@ -155,7 +155,7 @@ public class LuckyDraw : MonoBehaviour
             }
             else if (i < showNum1)
             {
-                images[i].overrideSprite = sprites[i + 9 - showNum1];
+                images[i].overrideSprite = sprites[i + sprites.Length - showNum1];
             }
         }
 

@@ -66,7 +66,7 @@ public class MyLuckyController : MonoBehaviour
     public GameObject _dropEffectCtr;
     public void StartRollingEvent()
     {
-        if(Time.realtimeSinceStartup - myCountTime < 0.3f)
+        if(Time.realtimeSinceStartup - myCountTime < 0.3f || playTime >= 6)
         {
             return;
         }

@@ -11,8 +11,8 @@ public class TutourialCtr : MonoBehaviour {
     {
         gameObject.SetActive(true);
         step1.SetActive(true);
-        step2.SetActive(true);
-        step3.SetActive(true);
+        step2.SetActive(false);
+        step3.SetActive(false);
     }
 
     public void OpenStep1()

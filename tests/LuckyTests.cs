@@ -38,6 +38,9 @@ public class LuckyTests
         Assert.Equal(won, CoinManager.Gens);
         Game.Wait(2);
         Assert.False(Game.Shown("DropEffect") || Game.Shown("LuckyFlash"));
+        Game.Click("LuckyCloseBtn");
+        Game.Click("LuckyEntry");
+        Assert.All(new[] { "Reel1000", "Reel100", "Reel10", "Reel1" }, r => Assert.Equal(10, Enumerable.Range(0, 10).Select(i => Game.Find(r).transform.GetChild(i).GetComponent<Image>().overrideSprite).Distinct().Count()));
     }
 
     [Fact]

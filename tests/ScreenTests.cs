@@ -15,7 +15,7 @@ public class ScreenTests
     }
 
     [Fact]
-    public void TheTutorialRunsOnTheFirstStartOnlyAndHelpShowsAllSteps()
+    public void TheTutorialRunsOnTheFirstStartOnlyAndHelpStartsItAtStepOne()
     {
         Game.Start();
         Assert.True(Game.Shown("Step1") && !Game.Shown("Step2"));
@@ -27,7 +27,7 @@ public class ScreenTests
         Game.Start(prefs: () => PlayerPrefs.SetInt("FirstTutourialFinish", 1));
         Assert.False(Game.Shown("Tutourial"));
         Game.Click("HelpEntry");
-        Assert.True(Game.Shown("Step1") && Game.Shown("Step2") && Game.Shown("Step3"));
+        Assert.True(Game.Shown("Step1") && !Game.Shown("Step2") && !Game.Shown("Step3"));
     }
 
     [Fact]

@@ -19,6 +19,12 @@ public class ShopTests
         Game.Click("Maps5");
         Game.Wait(3);
         Assert.Equal(new[] { 0, 5, 1000 }, new[] { CoinManager.Gens, CoinManager.Maps, CoinManager.Coins });
+        CoinManager.Gens = 475;
+        Game.Click("Coins1000");
+        Game.Wait(1.5f);
+        Game.Click("Maps5");
+        Game.Wait(3);
+        Assert.Equal(new[] { 0, 10, 2000 }, new[] { CoinManager.Gens, CoinManager.Maps, CoinManager.Coins });
     }
 
     [Fact]
