@@ -119,9 +119,9 @@ public class ShowWhellReward : MonoBehaviour
         Open();
         OpenBtn(false);
         _showFlyData = new List<coinData>();
-        // This reads count2 entries from both dataList and _tenItems, so both must hold at least
-        // that many.
-        for (int i = 0; i < UnityCallSDK.count2; i++)
+        // This reads tenDrawShowCount entries from both dataList and _tenItems, so both must hold
+        // at least that many.
+        for (int i = 0; i < UnityCallSDK.tenDrawShowCount; i++)
         {
             Debug.Log("出现的点：" + dataList[i].奖品ID);
             if (i == 0)

@@ -276,8 +276,8 @@ class Message
 public class UnityCallSDK : Singleton<UnityCallSDK>
 {
 
-    public static int count1 = 11;
-    public static int count2 = 12;
+    public static int tenDrawRollCount = 11;
+    public static int tenDrawShowCount = 12;
     public static bool timeStart;
     public static float timer;
     public static bool timeDone;

@@ -120,7 +120,7 @@ public class MyTestWhell : WhellMgr
             data.Add(countCreateData);
             // Extra rolls after the wheel's own prize do not exclude IDs 1 and 5. A roll that
             // reaches no factor adds nothing, so the list can be shorter.
-            for (int i = 0; i < UnityCallSDK.count1; i++)
+            for (int i = 0; i < UnityCallSDK.tenDrawRollCount; i++)
             {
                 int ran = Random.Range(0, 100);
                 for (int j = 0; j < allDatas.Count; j++)
