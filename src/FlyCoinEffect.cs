@@ -5,11 +5,11 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Plays the reward fly animation and credits the counters. There is one on-screen icon per type,
-/// so _date should hold at most one entry per type.
+/// so _data should hold at most one entry per type.
 /// </summary>
 public class FlyCoinEffect : MonoBehaviour
 {
-    public List<coinData> _date;
+    public List<coinData> _data;
     //金币prefab
     public GameObject coinImage;
     public GameObject mapImage;
@@ -43,14 +43,14 @@ public class FlyCoinEffect : MonoBehaviour
 
     private bool startAdd;
     private float storeTime;
-    private float myDatle;
+    private float lastAddTime;
 
-    public void ShowFlyCoinEffect(List<coinData> date)
+    public void ShowFlyCoinEffect(List<coinData> data)
     {
         // The list is kept by reference, and its _coinNum values are drained while crediting. What a
         // previous run has not credited yet is credited at once before its list is replaced.
-        if (_date != null) AddAll();
-        _date = date;
+        if (_data != null) AddAll();
+        _data = data;
         // Activated before StartCoroutine, which cannot start on an inactive object. CloseAll then
         // hides anything left from a previous run.
         gameObject.SetActive(true);
@@ -60,11 +60,11 @@ public class FlyCoinEffect : MonoBehaviour
 
     IEnumerator EffectFunc()
     {
-        for (int i = 0; i < _date.Count; i++)
+        for (int i = 0; i < _data.Count; i++)
         {
             // Any type other than glod or gen is handled as map, here and in the crediting
             // methods.
-            if (_date[i]._coinType == coinType.glod)
+            if (_data[i]._coinType == coinType.glod)
             {
                 coinLight.SetActive(true);
                 coinImage.SetActive(true);
@@ -72,7 +72,7 @@ public class FlyCoinEffect : MonoBehaviour
                 coinImage.GetComponent<RectTransform>().sizeDelta = startCoin.GetComponent<RectTransform>().sizeDelta;
                 coinImage.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
             }
-            else if (_date[i]._coinType == coinType.gen)
+            else if (_data[i]._coinType == coinType.gen)
             {
                 genLight.SetActive(true);
                 genImage.SetActive(true);
@@ -95,9 +95,9 @@ public class FlyCoinEffect : MonoBehaviour
         yield return new WaitForSeconds(1f * tiaoZhen);
         CloseAllLight();
 
-        for (int i = 0; i < _date.Count; i++)
+        for (int i = 0; i < _data.Count; i++)
         {
-            if (_date[i]._coinType == coinType.glod)
+            if (_data[i]._coinType == coinType.glod)
             {
                 var xtweenP = coinImage.GetComponent<XTweenTransform>();
                 xtweenP.from = startCoin;
@@ -105,7 +105,7 @@ public class FlyCoinEffect : MonoBehaviour
                 xtweenP.duration = MoveTime * tiaoZhen;
                 xtweenP.enabled = true;
             }
-            else if (_date[i]._coinType == coinType.gen)
+            else if (_data[i]._coinType == coinType.gen)
             {
                 var xtweenP = genImage.GetComponent<XTweenTransform>();
                 xtweenP.from = startGen;
@@ -125,10 +125,10 @@ public class FlyCoinEffect : MonoBehaviour
 
         yield return new WaitForSeconds((MoveTime + 0.1f) * tiaoZhen);
 
-        for (int i = 0; i < _date.Count; i++)
+        for (int i = 0; i < _data.Count; i++)
         {
 
-            if (_date[i]._coinType == coinType.glod)
+            if (_data[i]._coinType == coinType.glod)
             {
                 var _xTween = coinImage.GetComponent<XTweenTransform>();
                 _xTween.from = _endEffectCoin;
@@ -142,7 +142,7 @@ public class FlyCoinEffect : MonoBehaviour
                 _xTween1.duration = ScaleTime * tiaoZhen;
                 _xTween1.enabled = true;
             }
-            else if (_date[i]._coinType == coinType.gen)
+            else if (_data[i]._coinType == coinType.gen)
             {
                 var _xTween = genImage.GetComponent<XTweenTransform>();
                 _xTween.from = _endEffectGen;
@@ -216,9 +216,9 @@ public class FlyCoinEffect : MonoBehaviour
             {
                 // A frame that credits does not advance storeTime, so ticks come at least 0.05 s
                 // apart. About 16 ticks fit in the default 0.8 s.
-                if (storeTime - myDatle >= 0.05f)
+                if (storeTime - lastAddTime >= 0.05f)
                 {
-                    myDatle = storeTime;
+                    lastAddTime = storeTime;
                     Add();
                 }
                 else
@@ -232,7 +232,7 @@ public class FlyCoinEffect : MonoBehaviour
                 // Reset so the next reward starts counting from zero.
                 startAdd = false;
                 storeTime = 0;
-                myDatle = 0;
+                lastAddTime = 0;
                 // Whatever the ticks did not move is credited at once. For 1888 gold, 16 ticks of
                 // 10 leave 1728 for AddAll, and the total is still 1888.
                 AddAll();
@@ -244,76 +244,76 @@ public class FlyCoinEffect : MonoBehaviour
 
     private void AddAll()
     {
-        for (int i = 0; i < _date.Count; i++)
+        for (int i = 0; i < _data.Count; i++)
         {
 
-            if (_date[i]._coinType == coinType.glod)
+            if (_data[i]._coinType == coinType.glod)
             {
-                CoinManager.Coins += _date[i]._coinNum;
+                CoinManager.Coins += _data[i]._coinNum;
             }
-            else if (_date[i]._coinType == coinType.gen)
+            else if (_data[i]._coinType == coinType.gen)
             {
-                CoinManager.Gens += _date[i]._coinNum;
+                CoinManager.Gens += _data[i]._coinNum;
             }
             else
             {
-                CoinManager.Maps += _date[i]._coinNum;
+                CoinManager.Maps += _data[i]._coinNum;
             }
-            _date[i]._coinNum = 0;
+            _data[i]._coinNum = 0;
         }
     }
 
     private void Add()
     {
-        for (int i = 0; i < _date.Count; i++)
+        for (int i = 0; i < _data.Count; i++)
         {
-            if (_date[i]._coinType == coinType.glod)
+            if (_data[i]._coinType == coinType.glod)
             {
-                if (_date[i]._coinNum > 0)
+                if (_data[i]._coinNum > 0)
                 {
                     // Each tick moves 10 while more than 100 remains, then 1. It subtracts what it
                     // credits, so AddAll never counts it twice.
-                    if (_date[i]._coinNum > 100)
+                    if (_data[i]._coinNum > 100)
                     {
                         CoinManager.Coins += 10;
-                        _date[i]._coinNum -= 10;
+                        _data[i]._coinNum -= 10;
                     }
                     else
                     {
                         CoinManager.Coins += 1;
-                        _date[i]._coinNum -= 1;
+                        _data[i]._coinNum -= 1;
                     }
                 }
             }
-            else if (_date[i]._coinType == coinType.gen)
+            else if (_data[i]._coinType == coinType.gen)
             {
-                if (_date[i]._coinNum > 0)
+                if (_data[i]._coinNum > 0)
                 {
-                    if (_date[i]._coinNum > 100)
+                    if (_data[i]._coinNum > 100)
                     {
                         CoinManager.Gens += 10;
-                        _date[i]._coinNum -= 10;
+                        _data[i]._coinNum -= 10;
                     }
                     else
                     {
                         CoinManager.Gens += 1;
-                        _date[i]._coinNum -= 1;
+                        _data[i]._coinNum -= 1;
                     }
                 }
             }
             else
             {
-                if (_date[i]._coinNum > 0)
+                if (_data[i]._coinNum > 0)
                 {
-                    if (_date[i]._coinNum > 100)
+                    if (_data[i]._coinNum > 100)
                     {
                         CoinManager.Maps += 10;
-                        _date[i]._coinNum -= 10;
+                        _data[i]._coinNum -= 10;
                     }
                     else
                     {
                         CoinManager.Maps += 1;
-                        _date[i]._coinNum -= 1;
+                        _data[i]._coinNum -= 1;
                     }
                 }
             }

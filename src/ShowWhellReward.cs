@@ -202,68 +202,68 @@ public class ShowWhellReward : MonoBehaviour
         add_bg.SetActive(!isOnlyOne);
     }
 
-    private void InitItem(ShowItem date, int whellID)
+    private void InitItem(ShowItem item, int whellID)
     {
         if (whellID == 1 || whellID == 5 || whellID == 8)
         {
-            date.icon.transform.parent.GetComponent<Image>().overrideSprite = newBlod;
+            item.icon.transform.parent.GetComponent<Image>().overrideSprite = newBlod;
         }
         else
         {
-            date.icon.transform.parent.GetComponent<Image>().overrideSprite = oldBlod;
+            item.icon.transform.parent.GetComponent<Image>().overrideSprite = oldBlod;
         }
         // sprites follows the header order: 0 gem, 1 gold, 2 map. IDs outside 0..9 show nothing
         // and credit nothing.
         switch (whellID)
         {
             case 0:
-                date.icon.overrideSprite = sprites[1];
-                date.num.text = "200";
+                item.icon.overrideSprite = sprites[1];
+                item.num.text = "200";
                 AddNum(coinType.glod, 200);
                 break;
             case 1:
-                date.icon.overrideSprite = sprites[0];
-                date.num.text = "777";
+                item.icon.overrideSprite = sprites[0];
+                item.num.text = "777";
                 AddNum(coinType.gen, 777);
                 break;
             case 2:
-                date.icon.overrideSprite = sprites[1];
-                date.num.text = "60";
+                item.icon.overrideSprite = sprites[1];
+                item.num.text = "60";
                 AddNum(coinType.glod, 60);
                 break;
             case 3:
-                date.icon.overrideSprite = sprites[2];
-                date.num.text = "10";
+                item.icon.overrideSprite = sprites[2];
+                item.num.text = "10";
                 AddNum(coinType.map, 10);
                 break;
             case 4:
-                date.icon.overrideSprite = sprites[0];
-                date.num.text = "10";
+                item.icon.overrideSprite = sprites[0];
+                item.num.text = "10";
                 AddNum(coinType.gen, 10);
                 break;
             case 5:
-                date.icon.overrideSprite = sprites[1];
-                date.num.text = 1888 + string.Empty;
+                item.icon.overrideSprite = sprites[1];
+                item.num.text = 1888 + string.Empty;
                 AddNum(coinType.glod, 1888);
                 break;
             case 6:
-                date.icon.overrideSprite = sprites[0];
-                date.num.text = 100 + string.Empty;
+                item.icon.overrideSprite = sprites[0];
+                item.num.text = 100 + string.Empty;
                 AddNum(coinType.gen, 100);
                 break;
             case 7:
-                date.icon.overrideSprite = sprites[1];
-                date.num.text = 200 + string.Empty;
+                item.icon.overrideSprite = sprites[1];
+                item.num.text = 200 + string.Empty;
                 AddNum(coinType.glod, 200);
                 break;
             case 8:
-                date.icon.overrideSprite = sprites[2];
-                date.num.text = 20 + string.Empty;
+                item.icon.overrideSprite = sprites[2];
+                item.num.text = 20 + string.Empty;
                 AddNum(coinType.map, 20);
                 break;
             case 9:
-                date.icon.overrideSprite = sprites[0];
-                date.num.text = 30 + string.Empty;
+                item.icon.overrideSprite = sprites[0];
+                item.num.text = 30 + string.Empty;
                 AddNum(coinType.gen, 30);
                 break;
             default:

@@ -154,7 +154,7 @@ public class GiftTests
         var all = Game.Get<ShowBoxGet1>();
         all.OpenBoxGet("a", RewardType.jinBi, 100, "b", RewardType.jinBi, 150);
         all.CloseEvent();
-        Assert.Single(Game.Get<FlyCoinEffect>()._date);
+        Assert.Single(Game.Get<FlyCoinEffect>()._data);
         Game.Wait(3);
         Assert.Equal(250, CoinManager.Coins);
     }
