@@ -16,11 +16,11 @@ public class InitManager : MonoBehaviour
     {
         Singleton<UnityCallSDK>.Instance.InitMessage(() =>
         {
-            Invoke("testFunc", 1f);
+            Invoke("LoadHome", 1f);
         });
     }
 
-    void testFunc()
+    void LoadHome()
     {
         SceneManager.LoadScene("Home");
     }

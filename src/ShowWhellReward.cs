@@ -146,11 +146,11 @@ public class ShowWhellReward : MonoBehaviour
         {
             storeEvent = finish;
         }
-        // Invoke looks the method up by name, so renaming MyTest silently stops the callback.
-        Invoke("MyTest", 1f);
+        // Invoke looks the method up by name, so renaming RunStoreEvent silently stops the callback.
+        Invoke("RunStoreEvent", 1f);
     }
 
-    private void MyTest()
+    private void RunStoreEvent()
     {
         if (storeEvent != null)
         {
