@@ -175,7 +175,7 @@ public class LuckyDraw : MonoBehaviour
 
         for (int i = 0; i < images.Count; i++)
         {
-            images[i].overrideSprite = sprites[(i + 3)%10];
+            images[i].overrideSprite = sprites[(i + 3) % LotteryItemTypeCount];
         }
     }
 
