@@ -27,7 +27,7 @@ public class BtnShopRedPoint : MonoBehaviour {
 
     void OnEnable()
     {
-        string state = UnityCallSDK.U3dCallSDKReturnString("100", new object[] { })[0];
+        string state = UnityCallSDK.U3dCallSDKReturnString(ADsID.kefu, new object[] { })[0];
         _tel.SetActive(state == "1");
     }
 	// Update is called once per frame
