@@ -106,7 +106,7 @@ public class GiftController : MonoBehaviour
         if (isFirstOpenGift)
         {
             isFirstOpenGift = false;
-            allBoxType = string.Format("{0},{1},{2}",2, (int)RandomBoxType(2), 3);
+            allBoxType = string.Format("{0},{1},{2}", (int)BoxType.HuangJin, (int)RandomBoxType(2), (int)BoxType.Xiyou);
             ShowBoxType(allBoxType);
             openBoxIndex = 0;
         }
